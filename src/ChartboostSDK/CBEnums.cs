@@ -1,0 +1,23 @@
+namespace ChartboostSDK
+{
+	// type of level passed to the progress api
+	public enum CBLevelType
+	{
+		/// <summary>
+		/// Numbering starts at 1, so the default value 0 is no level type.
+		/// </summary>
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	};
+	
+	// behavior of status bars
+	public enum CBStatusBarBehavior
+	{
+		Ignore,
+		RespectButtons,
+		Respect
+	};
+}

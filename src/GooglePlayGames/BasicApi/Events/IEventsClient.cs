@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using GooglePlayGames.BasicApi.Multiplayer;
+
+namespace GooglePlayGames.BasicApi.Events
+{
+	public interface IEventsClient
+	{
+		void FetchAllEvents(DataSource source, Action<ResponseStatus, List<IEvent>> callback);
+		
+		void FetchEvent(DataSource source, string eventId, Action<ResponseStatus, IEvent> callback);
+		
+		/// <summary>
+		/// Steps are unsigned, so an event can only be incremented, never decreased.
+		/// </summary>
+		void IncrementEvent(string eventId, uint stepsToIncrement);
+	}
+}
