@@ -75,4 +75,122 @@ public class ScareTests : SceneTest {
 		Assert.False(scare.fader.enabled);
 		Assert.NotEqual(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
 	}
+
+	Monster MakeMonster (bool isKillScare) {
+		Monster monster = Make<Monster>(typeof(AudioSource));
+		monster.isKillScare = isKillScare;
+		monster.blockedSpawnRooms = new Rooms[] { Rooms.dig };
+		monster.blockedRooms = new Rooms[] { Rooms.tunnels };
+		monster.availableRooms = new Rooms[] { Rooms.tunnel3 };
+		Animator spawn = Make<Animator>();
+		spawn.enabled = false;
+		spawn.stateLength = 3;
+		monster.spawnPosition = spawn.transform;
+		monster.spawnPosition.position = new Vector3(0, 0, 5);
+		monster.myGraphics = new GameObject("graphics").transform;
+		monster.myGraphics.parent = monster.transform;
+		monster.myAudio = monster.GetComponent<AudioSource>();
+		monster.myClips = new AudioClip[] { Clip(4) };
+		monster.cameraTarget = new GameObject("view").transform;
+		monster.cameraTarget.position = new Vector3(0, 1, 4);
+		monster.cameraMoveSpeed = 2;
+		monster.cameraRotateSpeed = 3;
+		monster.fogTarget = 0.3f;
+		monster.fogTargetSpeed = 1;
+		monster.particles = Make<ParticleSystem>();
+		monster.particles.transform.parent = monster.transform;
+		return monster;
+	}
+
+	[Fact]
+	public void MonsterKillScareWaitsForItsRoomsExplodesAndEndsTheGame () {
+		Game game = MakeGame(Rooms.dig);
+		Monster monster = MakeMonster(true);
+		monster.keepCamera = true;
+		monster.freezeCamera = true;
+		monster.freezeDelay = 0.5f;
+		monster.shakeCamera = true;
+		GameObject assets = new GameObject("assets");
+		assets.SetActive(false);
+		monster.explosionPrefab = new GameObject("explosion").transform;
+		monster.explosionPrefab.gameObject.tag = "Explosion";
+		monster.explosionPrefab.parent = assets.transform;
+		monster.explosionPivot = new GameObject("pivot").transform;
+		monster.explosionPivot.position = new Vector3(2, 0, 5);
+		monster.explosionForce = monster.explosionPivot;
+		monster.explosionLight = Make<ExplosionLight>();
+		monster.explosionLight.gameObject.SetActive(false);
+		monster.explodeBomb = true;
+		game.bombController.bomb = new GameObject("bomb");
+		monster.rigidbodies = new Rigidbody[] { Make<Rigidbody>() };
+		monster.myRenderers = new MeshRenderer[] { Make<MeshRenderer>() };
+		monster.shouldFadeAlphaIn = true;
+		Transform cameraTransform = Camera.main.transform;
+
+		foreach (Rooms room in new Rooms[] { Rooms.dig, Rooms.tunnels, Rooms.vent }) {
+			game.cameraTransitions.targetRoom = room;
+			Run(0.5f);
+			Assert.Null(game.cameraTransitions.customCameraTarget);
+		}
+		game.cameraTransitions.targetRoom = Rooms.tunnel3;
+		Run(0.1f);
+		Assert.Same(monster.cameraTarget, game.cameraTransitions.customCameraTarget);
+		Assert.Equal(2, game.cameraTransitions.customMoveSpeed);
+		Assert.Equal(3, game.cameraTransitions.customRotationSpeed);
+		Assert.Equal(0.3f, game.customFogTarget);
+		Assert.True(game.IsEnd);
+		Assert.Same(monster.spawnPosition, monster.myGraphics.parent);
+		Assert.Equal(new Vector3(0, 0, 5), monster.myGraphics.position);
+		Assert.True(game.cameraTransitions.IsActive);
+		Assert.InRange(cameraTransform.position.z, 0.1f, 1);
+
+		Run(0.45f);
+		Assert.False(game.cameraTransitions.IsActive);
+		Vector3 frozen = cameraTransform.position;
+		Run(0.1f);
+		Assert.NotEqual(frozen, cameraTransform.position);
+		Assert.InRange(Vector3.Distance(frozen, cameraTransform.position), 0, 0.1f);
+		Assert.Equal("main", monster.spawnPosition.GetComponent<Animator>().state);
+		Assert.Equal(new Vector3(2, 0, 5), GameObject.FindWithTag("Explosion").transform.position);
+		Assert.True(monster.explosionLight.gameObject.activeSelf);
+		Assert.False(game.bombController.bomb.activeSelf);
+		Assert.False(monster.rigidbodies[0].isKinematic);
+		Assert.InRange(monster.myRenderers[0].material.GetColor("_Color").a, 0.05f, 0.3f);
+
+		Run(3);
+		Vector3 shaken = cameraTransform.position;
+		Assert.InRange(Vector3.Distance(frozen, shaken), 0, 0.1f);
+		Assert.Equal(1, monster.myRenderers[0].material.GetColor("_Color").a, 3);
+		Assert.Equal(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
+		Assert.False(monster.spawnPosition.GetComponent<Animator>().enabled);
+		Assert.Null(monster.particles.transform.parent);
+		Assert.False(monster.particles.isPlaying);
+		Assert.True(game.fader.enabled);
+		Assert.True(monster);
+
+		Run(2.5f);
+		Assert.Equal(shaken, cameraTransform.position);
+		Assert.Equal(1, game.fader.color.a);
+		Assert.False(monster.particles);
+		Assert.False(monster);
+	}
+
+	[Fact]
+	public void MonsterAmbientScareHidesItselfAndReleasesTheCamera () {
+		Game game = MakeGame(Rooms.tunnel3);
+		Monster monster = MakeMonster(false);
+		monster.myAudio.clip = Clip(0);
+		Run(0.5f);
+		Assert.Same(monster.cameraTarget, game.cameraTransitions.customCameraTarget);
+		Assert.Equal(0.3f, game.customFogTarget);
+		Run(3);
+		Assert.False(monster.myGraphics.gameObject.activeSelf);
+		Assert.True(game.cameraTransitions.IsActive);
+		Assert.Null(game.cameraTransitions.customCameraTarget);
+		Assert.Equal(-1, game.customFogTarget);
+		Assert.False(game.IsEnd);
+		Assert.NotEqual(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
+		Run(2.5f);
+		Assert.False(monster);
+	}
 }
