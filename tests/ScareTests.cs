@@ -193,4 +193,81 @@ public class ScareTests : SceneTest {
 		Run(2.5f);
 		Assert.False(monster);
 	}
+
+	[Fact]
+	public void FallingRockDropsNearTheCameraAndItsHitRunsTheMaimScare () {
+		Game game = MakeGame(Rooms.tunnel4);
+		game.avalancheGround = new GameObject("ground");
+		game.avalancheGround.SetActive(false);
+		Transform cameraTransform = Camera.main.transform;
+		cameraTransform.gameObject.AddComponent<BoxCollider>().enabled = false;
+		cameraTransform.position = new Vector3(0, 1.7f, 10);
+		FreddyScareMaim scare = Make<FreddyScareMaim>();
+		scare.isKillScare = true;
+		scare.availableRooms = new Rooms[] { Rooms.tunnel4 };
+		scare.scareTime = 5;
+		ColliderSendMessage rock = Make<ColliderSendMessage>(typeof(Rigidbody), typeof(BoxCollider));
+		rock.callMethodName = "StoneHit";
+		rock.transform.parent = scare.transform;
+		rock.transform.position = new Vector3(1, 0, 0);
+		scare.avalancheBlock = rock.transform;
+		scare.animationCamera = Make<Animator>();
+		scare.animationCamera.enabled = false;
+		scare.animatedCameraTransform = scare.animationCamera.transform;
+		scare.animatedCameraTransform.position = new Vector3(0, 1, 0);
+		scare.freddyAnimator = Make<Animator>();
+		scare.freddy = scare.freddyAnimator.gameObject;
+		scare.freddy.transform.position = new Vector3(0, 1, 20);
+		scare.freddy.SetActive(false);
+		scare.blurImage = new RawImage[] { Make<RawImage>(), Make<RawImage>() };
+		scare.fader = Make<Image>();
+		scare.fader.enabled = false;
+		scare.faderCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		scare.myAudioAmbient = Make<AudioSource>();
+		scare.myAudioAmbient.clip = Clip(3);
+		scare.myAudioJump = Make<AudioSource>();
+		scare.myClipMaim = Clip(1);
+		scare.myClipsJump = new AudioClip[] { Clip(1) };
+		Rigidbody body = rock.GetComponent<Rigidbody>();
+
+		Run(1);
+		Assert.True(game.IsEnd);
+		Assert.True(game.cameraTransitions.IsActive);
+		Assert.False(game.avalancheGround.activeSelf);
+		Assert.True(body.isKinematic);
+		cameraTransform.position = new Vector3(2, 1.7f, 1);
+		Run(0.1f);
+		Assert.True(game.avalancheGround.activeSelf);
+		Assert.Equal(new Vector3(1, 8, 0), rock.transform.position);
+		Assert.False(body.isKinematic);
+		Assert.True(cameraTransform.GetComponent<BoxCollider>().enabled);
+
+		rock.gameObject.SendMessage("OnCollisionEnter", new Collision());
+		Assert.Same(scare.myClipMaim, scare.myAudioJump.clip);
+		Assert.True(scare.myAudioJump.isPlaying);
+		Assert.False(game.cameraTransitions.IsActive);
+		Run(1.1f);
+		Assert.InRange(cameraTransform.position.y, 0.9f, 1.1f);
+		Assert.NotNull(scare.blurImage[0].texture);
+		Assert.Same(cameraTransform.GetComponent<CaptureScreen>().capturedScreenList[0], scare.blurImage[0].texture);
+		Assert.Same(scare.animatedCameraTransform, cameraTransform.parent);
+		Assert.Equal("main", scare.animationCamera.state);
+		Assert.True(scare.myAudioAmbient.isPlaying);
+		Assert.True(scare.fader.enabled);
+
+		Run(2);
+		Assert.True(scare.freddy.activeSelf);
+		Assert.Same(scare.myClipMaim, scare.myAudioJump.clip);
+		Assert.InRange(scare.blurImage[0].color.a, 0.1f, 0.5f);
+		scare.freddy.transform.position = new Vector3(0, 1, 5);
+		Run(0.1f);
+		Assert.Same(scare.myClipsJump[0], scare.myAudioJump.clip);
+		Assert.True(scare.freddyAnimator.speed > 1);
+		Run(0.5f);
+		Assert.False(scare.animationCamera.enabled);
+		Assert.InRange(scare.blurImage[0].color.a, 0, 0.05f);
+		Assert.NotEqual(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
+		Run(2.5f);
+		Assert.Equal(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
+	}
 }
