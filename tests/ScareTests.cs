@@ -56,7 +56,7 @@ public class ScareTests : SceneTest {
 		Assert.Equal(Vector3.zero, scare.monster.localPosition);
 		Assert.InRange(scare.monster.localScale.x, 2, 12);
 		Assert.InRange(scare.fader.color.a, 0.5f, 1);
-		Assert.True(RenderSettings.fogDensity > 0);
+		Assert.InRange(RenderSettings.fogDensity, 0.14f, 0.17f);
 		Assert.NotEqual(Rooms.gameover, game.cameraTransitions.GetTargetRoom());
 
 		Run(3);

@@ -251,7 +251,7 @@ namespace UnityEngine
 	/// <summary>
 	/// The host's side of the engine: Advance runs one frame of the given length (Start, Update,
 	/// coroutines, OnPostRender on cameras, end-of-frame coroutines, then the destroyed objects are
-	/// removed); Clear empties the scene and sets the time back to 0.
+	/// removed); Clear empties the scene and sets the time and the fog back to 0.
 	/// </summary>
 	public static class EngineLoop
 	{
@@ -316,6 +316,7 @@ namespace UnityEngine
 			routines.Clear();
 			pending.Clear();
 			Time.time = 0;
+			RenderSettings.fogDensity = 0;
 		}
 
 		static List<MonoBehaviour> Scripts () {
