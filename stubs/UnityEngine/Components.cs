@@ -55,7 +55,7 @@ namespace UnityEngine
 		public bool isPlaying { get { return clip && Time.time - playedAt < clip.length; } }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{
