@@ -66,9 +66,12 @@ public class Game : MonoBehaviour {
 		Transform cameraTransform = Camera.main.transform;
 		Vector3 offset = Vector3.zero;
 		Quaternion turn = Quaternion.identity;
-		for (float t = 0; t < duration; t += Time.deltaTime) {
+		for (float t = 0; ; t += Time.deltaTime) {
 			cameraTransform.localPosition -= offset;
 			cameraTransform.localRotation = cameraTransform.localRotation * Quaternion.Inverse(turn);
+			if (t >= duration) {
+				yield break;
+			}
 			offset = shakePosition ? Jitter(amount) : Vector3.zero;
 			Vector3 angles = shakeRotation ? Jitter(amount / Mathf.Deg2Rad) : Vector3.zero;
 			turn = Quaternion.Euler(angles.x, angles.y, angles.z);
@@ -76,8 +79,6 @@ public class Game : MonoBehaviour {
 			cameraTransform.localRotation = cameraTransform.localRotation * turn;
 			yield return 0;
 		}
-		cameraTransform.localPosition -= offset;
-		cameraTransform.localRotation = cameraTransform.localRotation * Quaternion.Inverse(turn);
 	}
 
 	Vector3 Jitter (float amount) {

@@ -331,7 +331,7 @@ namespace UnityEngine
 
 		static void Resume (bool endOfFrame) {
 			foreach (Routine r in routines.ToArray()) {
-				if (!r.owner || !routines.Contains(r) || r.atEndOfFrame != endOfFrame) continue;
+				if (!routines.Contains(r) || r.atEndOfFrame != endOfFrame) continue;
 				if (endOfFrame || (r.steppedFrame != frame && Time.time >= r.resumeAt)) r.Step();
 			}
 		}
