@@ -239,6 +239,7 @@ public class FreddyScareMaim : MonoBehaviour {
 					targetAlpha = Random.Range (0.4f, 0.6f);
 					blendUp = false;
 					blurColor2.a = 0;
+					blurImage[1].color = blurColor2;
 					captureScreen.SheduleCapture();
 				}
 			}
@@ -253,6 +254,7 @@ public class FreddyScareMaim : MonoBehaviour {
 					targetAlpha = Random.Range (0.4f, 0.6f);
 					blendUp = true;
 					blurColor1.a = 0;
+					blurImage[0].color = blurColor1;
 					captureScreen.SheduleCapture();
 				}
 			}

@@ -297,8 +297,8 @@ public class Monster : MonoBehaviour {
 		// Waits one frame so the Animator reports the "main" state it was just told to play.
 		yield return 0;
 
-		// Stops 0.1 s before the clip ends, e.g. a 3 s clip at speed 1 gives 2.9 s.
-		float stopDelay = myAnimator.GetCurrentAnimatorStateInfo(0).length * myAnimator.speed - 0.1f;
+		// Stops 0.1 s before the clip ends, e.g. a 3 s clip at speed 1 gives 2.9 s, at speed 2 1.4 s.
+		float stopDelay = myAnimator.GetCurrentAnimatorStateInfo(0).length / myAnimator.speed - 0.1f;
 		yield return new WaitForSeconds (stopDelay);
 
 		myAnimator.enabled = false;

@@ -47,6 +47,10 @@ public struct SecuredFloat {
 
     private float Value {
         get {
+            // Never assigned (default or freshly deserialized): no bytes, so the value is 0.
+            if (myValue == null || myValue.Length < 4) {
+                return 0f;
+            }
             BIFUnion BIF1;
             BIF1 = new BIFUnion();
             BIF1.b1 = myValue[0];

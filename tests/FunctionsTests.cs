@@ -112,5 +112,8 @@ public class FunctionsTests : SceneTest {
 		height--;
 		height--;
 		Assert.Equal(1.5f, (float)height);
+
+		// Never assigned: reads 0, as a default SecuredInt does.
+		Assert.Equal(0f, (float)default(SecuredFloat));
 	}
 }
