@@ -16,7 +16,8 @@ public class CaptureScreen : MonoBehaviour {
             shouldCapture = false;
             Texture t2D = Capture(new Rect(0,0,Screen.width, Screen.height),0,0);
             // Once the list is full it works as a ring buffer: the slot at counter is overwritten, its
-            // old texture destroyed, and counter wraps at captureLimit, e.g. limit 3 fills slots 0, 1, 2, then 0 again.
+            // old texture destroyed, and counter wraps at captureLimit, e.g. limit 3 fills slots 0,
+            // 1, 2, then 0 again.
             if(capturedScreenList.Count + 1 > captureLimit){
                 Destroy(capturedScreenList[counter]);
                 capturedScreenList.RemoveAt(counter);
