@@ -1,5 +1,4 @@
 using System;
-using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 
@@ -9,14 +8,14 @@ namespace GooglePlayGames
 	/// Platform hooks; GetPlayerStats delivers its result through the callback with a status code
 	/// rather than returning it.
 	/// </summary>
-	internal  interface IClientImpl
+	internal interface IClientImpl
 	{
 		GooglePlayGames.Native.PInvoke.PlatformConfiguration CreatePlatformConfiguration(PlayGamesClientConfiguration clientConfig);
 		
 		TokenClient CreateTokenClient(bool reset);
 		
-		void SetGravityForPopups(IntPtr apiClient, GooglePlayGames.BasicApi.Gravity gravity);
+		void SetGravityForPopups(IntPtr apiClient, Gravity gravity);
 		
-		void GetPlayerStats(IntPtr apiClientPtr, Action<CommonStatusCodes, GooglePlayGames.BasicApi.PlayerStats> callback);
+		void GetPlayerStats(IntPtr apiClientPtr, Action<CommonStatusCodes, PlayerStats> callback);
 	}
 }

@@ -1,8 +1,4 @@
 using System;
-using GooglePlayGames.BasicApi;
-using GooglePlayGames.Native.PInvoke;
-using UnityEngine;
-using INTERNAL = GooglePlayGames.OurUtils.Logger;
 
 namespace GooglePlayGames
 {

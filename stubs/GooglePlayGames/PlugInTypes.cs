@@ -10,11 +10,6 @@ namespace GooglePlayGames.Native.PInvoke
 	public class PlatformConfiguration { }
 }
 
-namespace GooglePlayGames.OurUtils
-{
-	public class Logger { }
-}
-
 namespace GooglePlayGames.BasicApi
 {
 	public struct PlayGamesClientConfiguration { }

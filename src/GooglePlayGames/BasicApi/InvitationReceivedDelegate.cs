@@ -4,5 +4,5 @@ namespace GooglePlayGames.BasicApi {
 /// <summary>
 /// shouldAutoAccept tells the handler whether to accept without prompting.
 /// </summary>
-public delegate void InvitationReceivedDelegate(global::GooglePlayGames.BasicApi.Multiplayer.Invitation invitation, bool shouldAutoAccept);
+public delegate void InvitationReceivedDelegate(Invitation invitation, bool shouldAutoAccept);
 }
