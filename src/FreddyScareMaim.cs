@@ -35,7 +35,6 @@ public class FreddyScareMaim : MonoBehaviour {
 	public float		startDelay;
 	public float		fadeDelay;
 	private CaptureScreen captureScreen;
-	private int			blurIndex;
 
 	void Start () {
 
@@ -134,7 +133,6 @@ public class FreddyScareMaim : MonoBehaviour {
 		game.CameraShake (2, 0.05f, true, false);
 		avalancheBlock.GetComponent<Rigidbody>().AddForce((Vector3.forward * -8 + Vector3.up + Vector3.left * 2), ForceMode.Impulse);
 
-		RaycastHit hit;
 		Vector3 pos = new Vector3(cameraTransform.position.x, 1, cameraTransform.position.z);
 
 		StartCoroutine(DeathCameraUpdate (pos));
@@ -215,10 +213,7 @@ public class FreddyScareMaim : MonoBehaviour {
 		blurImage[1].color = blurColor2;
 		float targetAlpha = 0.5f;
 
-		int capture = 90;
-
 		bool blendUp = true;
-		bool shouldCapture = false;
 
 		while (true) {
 			if (captureScreen.capturedScreenList.Count > 0) {

@@ -72,7 +72,7 @@ public class Monster : MonoBehaviour {
 		cameraTransform = Camera.main.transform;
 
 		if (shouldFixForNotWideScreen) {
-			float ratio = (float)Screen.width / (float)Screen.height;
+			float ratio = (float)Screen.width / Screen.height;
 			// Ratios of 1.6 and wider, such as 16:10 or 16:9, need no offset.
 			if (ratio >= 1.6f) {
 				shouldFixForNotWideScreen = false;

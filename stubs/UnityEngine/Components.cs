@@ -67,7 +67,6 @@ namespace UnityEngine
 	public class Collider : Behaviour { }
 	public class BoxCollider : Collider { }
 	public class Collision { }
-	public struct RaycastHit { }
 
 	public class Renderer : Component
 	{
